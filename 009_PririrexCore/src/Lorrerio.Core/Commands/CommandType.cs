@@ -1,0 +1,8 @@
+namespace Lorrerio.Core.Commands
+{
+    public enum CommandType
+    {
+        Read,
+        Write
+    }
+}

@@ -1,0 +1,7 @@
+namespace Lorrerio.Core.DataFile
+{
+    public interface ICommandFileReader
+    {
+        CommandData ReadData(string fileName);
+    }
+}
