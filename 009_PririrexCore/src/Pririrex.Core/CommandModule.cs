@@ -15,7 +15,7 @@ namespace Lorrerio.Core
     using Lorrerio.Core.Logger;
     using Lorrerio.Core.Processor;
 
-    public class CommandModule : Module
+    public class CommandModule : Autofac.Module
     {
         protected override void Load(ContainerBuilder builder)
         {

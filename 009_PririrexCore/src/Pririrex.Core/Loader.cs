@@ -83,12 +83,12 @@ namespace Lorrerio.Core
 
             if (command != null && command.CommandType == CommandType.Read )
             {
-                path = string.IsNullOrEmpty(_configuration.ResultFolder) ? path + "\\reports" : _configuration.ResultFolder;
+                path = string.IsNullOrEmpty(_configuration.ResultFolder) ? path + Path.DirectorySeparatorChar + "reports" : _configuration.ResultFolder;
                 baseFolder = path;
 
                 if (_configuration.PutReportToOwnFolder)
                 {
-                    path = path + "\\" + data.CashId;
+                    path = path + Path.DirectorySeparatorChar + data.CashId;
                 }
 
                 if (!IsInsideFolder(baseFolder, path))
@@ -101,7 +101,7 @@ namespace Lorrerio.Core
             }
 
 
-            data.FileName = path + "\\" + data.FileName;
+            data.FileName = path + Path.DirectorySeparatorChar + data.FileName;
             if (!IsInsideFolder(baseFolder, data.FileName))
             {
                 _logger.Error("loader: file " + data.FileName + " is outside of " + baseFolder);
@@ -114,10 +114,10 @@ namespace Lorrerio.Core
         {
             try
             {
-                string basePath = Path.GetFullPath(folder + "\\");
+                string basePath = Path.GetFullPath(folder + Path.DirectorySeparatorChar);
                 string fullPath = Path.GetFullPath(path);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase)
-                    || string.Equals(fullPath + "\\", basePath, StringComparison.OrdinalIgnoreCase);
+                    || string.Equals(fullPath + Path.DirectorySeparatorChar, basePath, StringComparison.OrdinalIgnoreCase);
             }
             catch (Exception)
             {

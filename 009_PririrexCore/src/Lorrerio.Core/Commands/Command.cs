@@ -163,11 +163,11 @@ namespace Lorrerio.Core.Commands
                     this.Logger.Debug("Move file " + this.CommandData.CommandFilename + " after processing to folder " + this.Configuration.MoveProcessedFilesFolder);
                     try
                     {
-                        File.Copy(this.CommandData.CommandFilename, this.Configuration.MoveProcessedFilesFolder + "\\" + Path.GetFileName(this.CommandData.CommandFilename), true);
+                        File.Copy(this.CommandData.CommandFilename, this.Configuration.MoveProcessedFilesFolder + Path.DirectorySeparatorChar + Path.GetFileName(this.CommandData.CommandFilename), true);
                         File.Delete(this.CommandData.CommandFilename);
                     if (this.CommandType == CommandType.Write)
                     {
-                            File.Copy(this.CommandData.FileName, this.Configuration.MoveProcessedFilesFolder + "\\" + Path.GetFileName(this.CommandData.FileName), true);
+                            File.Copy(this.CommandData.FileName, this.Configuration.MoveProcessedFilesFolder + Path.DirectorySeparatorChar + Path.GetFileName(this.CommandData.FileName), true);
                             File.Delete(this.CommandData.FileName);
 
 

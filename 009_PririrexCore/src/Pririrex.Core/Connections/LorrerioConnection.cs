@@ -14,7 +14,7 @@ namespace Lorrerio.Core.Connections
         {
             try
             {
-                this.Connection = (OICBLRECR)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("67DF7EFD-1FB9-47FE-BB6E-A965C0B727A3")));
+                this.Connection = new OICBLRECR();
                 Connection.ChangeDevice(3);
                 Connection.CommOptions.DeviceAddress = this.IpAddress;
                 Connection.CommOptions.Port = this.Port; // 5001

@@ -18,7 +18,7 @@ namespace Command.PLU
 		public override void WriteData(object data)
 		{
 			OICECRPLU PLU;
-			PLU = (OICECRPLU) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("1970C9D5-9670-41DD-B39B-CC17BD6EB660")));
+			PLU = new OICECRPLU();
 			PLUModel model = (PLUModel)data;
 
 			PLU.PLUType = 0;
