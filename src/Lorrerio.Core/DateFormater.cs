@@ -7,7 +7,7 @@ namespace Lorrerio.Core
     public static class DateFormater
     {
         /// <summary>
-        /// Format date as the list=pririrex library support
+        /// Format date as command files give it (yyyyMMddHHmm)
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
