@@ -114,7 +114,6 @@ namespace Command.DiscountCard
             discount.DatePosition = model.DatePosition;
             discount.DateLength = model.DateLength;
             discount.DiscountIdentifierPosition = model.DiscountIdentifierPosition;
-            discount.IdentifierLength = model.IdentifierLength;
 
             if (!CheckResult(Connection.BeginWrite(34)))
             {

@@ -29,11 +29,9 @@ namespace Command.Discounts
                 model.Value,
                 model.Name));
 
-            bool succsess = CheckResult(Connection.BeginWrite(47));
-            if (!succsess)
+            if (!CheckResult(Connection.BeginWrite(47)))
                 return;
-            succsess = CheckResult(Connection.WriteDiscount(discount));
-            if (!succsess)
+            if (!CheckResult(Connection.WriteDiscount(discount)))
                 return;
             CheckResult(Connection.EndWrite());
         }

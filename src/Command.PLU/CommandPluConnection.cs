@@ -17,8 +17,7 @@ namespace Command.PLU
 
 		public override void WriteData(object data)
 		{
-			OICECRPLU PLU;
-			PLU = new OICECRPLU();
+			OICECRPLU PLU = new OICECRPLU();
 			PLUModel model = (PLUModel)data;
 
 			PLU.PLUType = 0;

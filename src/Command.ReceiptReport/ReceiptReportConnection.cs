@@ -56,7 +56,7 @@ namespace Command.ReceiptReport
 
         public override void PrepareConnection()
         {
-            Connection.BeginRead(30, (object)1, (object)100000, 2, 0);
+            Connection.BeginRead(30, 1, 100000, 2, 0);
         }
     }
 }

@@ -74,7 +74,6 @@ namespace Lorrerio.Core.Processor
                 await Task.Run(() =>
                 {
                     command.Execute();
-                    return;
                 });
             }
             catch (System.Exception exp)
