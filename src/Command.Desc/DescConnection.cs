@@ -13,10 +13,10 @@ namespace Command.Desc
         {
             OICECRLib.OICECRDescription desc = new OICECRLib.OICECRDescription();
 
-            var desr = (DescModel)data;
-            desc.Index= desr.Index;
-            desc.Text = desr.Text;
-            desc.Title = desr.Title;
+            var model = (DescModel)data;
+            desc.Index= model.Index;
+            desc.Text = model.Text;
+            desc.Title = model.Title;
             if (!CheckResult(Connection.BeginWrite(84)))
                 return;
 

@@ -188,14 +188,14 @@ namespace Lorrerio.Core.Commands
             get
             {
                 // Получаем список свойств
-                var propsWithDesctiprtion = from prop in TypeOfModel.GetProperties()
+                var propsWithDescription = from prop in TypeOfModel.GetProperties()
                                        where prop.IsDefined(typeof(DescriptionAttribute), false)
                                        select prop;
 
                 List<string> columns = new List<string>();
-                foreach (var prop in propsWithDesctiprtion)
+                foreach (var prop in propsWithDescription)
                 {
-                    // Получаем field corresponding field name
+                    // Получаем описания свойства
                     DescriptionAttribute[] descriptions =
                         (DescriptionAttribute[])prop.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
